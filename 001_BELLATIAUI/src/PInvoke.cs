@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BELLATIA.UI
+{
+	/// <summary>
+	/// Win32 operations
+	/// </summary>
+	
+	internal class Win32 
+	{
+		/// <summary>
+		/// With SetLastError set, the error code can be read with Marshal.GetLastWin32Error after
+		/// the call.
+		/// </summary>
+		[DllImport("coredll.dll", SetLastError = true)]
+		public static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+
+		[DllImport("coredll.dll")]
+		public static extern IntPtr GetDC (IntPtr hwnd);
+	}
+
+	/// <summary>
+	/// Used to determine the device family.
+	/// </summary>
+	internal class PlatformDetection
+	{
+		/// <summary>
+		/// Is this a smart phone device family software
+		/// </summary>
+		/// <returns>whether or not this is smart phone</returns>
+		public static bool IsSmartphone()
+		{
+			// Exact string match on GetPlatformType; any other platform string makes both checks
+			// false.
+			return (PInvoke.GetPlatformType() == "SmartPhone");
+		}
+
+		/// <summary>
+		/// Is this a pocket pc device family software
+		/// </summary>
+		/// <returns>whether or not this is pocket pc</returns>
+		public static bool IsPocketPC()
+		{
+			return (PInvoke.GetPlatformType() == "PocketPC");
+		}
+	}
+}
