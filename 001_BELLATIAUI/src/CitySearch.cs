@@ -4,7 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using BELLATIA.UI.Forms;
-using WebService;
+using BELLATIA.WebService;
 
 namespace BELLATIA.UI
 {

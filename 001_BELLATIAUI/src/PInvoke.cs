@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace BELLATIA.UI
 {
@@ -18,6 +19,27 @@ namespace BELLATIA.UI
 
 		[DllImport("coredll.dll")]
 		public static extern IntPtr GetDC (IntPtr hwnd);
+	}
+
+	/// <summary>
+	/// Device information from the system parameters.
+	/// </summary>
+	internal class PInvoke
+	{
+		private const uint SPI_GETPLATFORMTYPE = 257;
+
+		[DllImport("coredll.dll", CharSet = CharSet.Unicode)]
+		private static extern bool SystemParametersInfo(uint uiAction, uint uiParam, StringBuilder pvParam, uint fWinIni);
+
+		/// <summary>
+		/// The device family as the system names it: "PocketPC" or "SmartPhone".
+		/// </summary>
+		public static string GetPlatformType()
+		{
+			StringBuilder platformType = new StringBuilder(64);
+			SystemParametersInfo(SPI_GETPLATFORMTYPE, (uint)platformType.Capacity, platformType, 0);
+			return platformType.ToString();
+		}
 	}
 
 	/// <summary>

@@ -39,6 +39,11 @@ namespace BELLATIA.UI
 
 		public const String show_details_full_app = "show_details_full_app";
 
+		/// <summary>
+		/// The weather data service's base address, under BaseRegKey.
+		/// </summary>
+		public const String serviceUrl = "service_url";
+
 
 
 

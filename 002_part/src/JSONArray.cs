@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 
 /**
  * Objects of this class contain one dimensional arrays of other objects
@@ -194,22 +195,22 @@ public class JSONArray : JSONValue
      * JSON syntax.
      * @param sb is the string to which the contents are appended
      */
-    public override void serialize(string sb)
+    public override void serialize(StringBuilder sb)
     {
         if (sb == null)
         {
             return;
         }
-        sb += "[";
+        sb.Append("[");
         for (int i = 0; i < elements.Count; i++)
         {
             ((JSONValue) elements[i]).serialize(sb);
             if (i != elements.Count - 1)
             {
-                sb += ",";
+                sb.Append(",");
             }
         }
-        sb += "]";
+        sb.Append("]");
     }
 
     /**

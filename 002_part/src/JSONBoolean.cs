@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 /**
  * Objects of this class represent a boolean value in the
  * JSON object model. Boolean objects are typically encountered in
@@ -47,7 +48,7 @@ public class JSONBoolean : JSONValue
      * standard JSON syntax.
      * @param sb is the string to which the contents are appended
      */
-    public override void serialize(string sb)
+    public override void serialize(StringBuilder sb)
     {
         if (sb == null)
         {
@@ -55,11 +56,11 @@ public class JSONBoolean : JSONValue
         }
         if (value == true)
         {
-            sb += "true";
+            sb.Append("true");
         }
         else
         {
-            sb += "false";
+            sb.Append("false");
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 /**
  * Objects of this class represent a null value.
  */
@@ -20,13 +21,13 @@ public class JSONNull : JSONValue
      * @param sb is the string to which the contents are appended
      */
 
-    public override void serialize(string sb)
+    public override void serialize(StringBuilder sb)
     {
         if (sb == null)
         {
             return;
         }
-        sb += "null";
+        sb.Append("null");
     }
 
     /**

@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 /**
  * Objects of this class represent number values. Number values can be
  * int, float, double or long.
@@ -139,7 +140,7 @@ public class JSONNumber : JSONValue
      * @param sb is the string to which the contents are appended
      */
 
-    public override void serialize(string sb)
+    public override void serialize(StringBuilder sb)
     {
         if( sb == null)
         {
@@ -148,17 +149,17 @@ public class JSONNumber : JSONValue
         switch (type)
         {
           case TYPE_INT:
-              sb += (int) value;
+              sb.Append((int) value);
               break;
           case TYPE_LONG:
-              sb += (long) value;
+              sb.Append((long) value);
               break;
           case TYPE_FLOAT:
-              sb += (float) value;
+              sb.Append((float) value);
               break;
           case TYPE_DOUBLE:
           default:
-            sb += value;
+            sb.Append(value);
               break;
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using System.Collections.Generic;
 
 /**
@@ -203,35 +204,26 @@ public class JSONObject : JSONValue
      * @param sb is the string to which the contents are appended
      */
 
-    public override void serialize(String sb)
+    public override void serialize(StringBuilder sb)
     {
         if (sb == null)
         {
             return;
         }
-        sb += "{";
+        sb.Append("{");
 
         int i = 0;
         foreach (String key in members.Keys)
         {
-            sb += "\"" + key + "\":";
+            sb.Append("\"" + key + "\":");
             members[key].serialize(sb);
             if (i < members.Count - 1)
             {
-                sb += ",";
+                sb.Append(",");
             }
+            i++;
         }
-        i = 0;
-        foreach (String key1 in members.Keys)
-        {
-            sb += "\"" + key1 + "\":";
-            members[key1].serialize(sb);
-            if (i < members.Count - 1)
-            {
-                sb += ",";
-            }
-        }
-        sb += "}";
+        sb.Append("}");
     }
 
     /**

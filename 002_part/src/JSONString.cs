@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 /**
  * Objects of this class contain the actual characters that are part
  * of the JSON syntax.
@@ -49,22 +50,22 @@ public class JSONString : JSONValue
      * @param sb is the string to which the contents are appended
      */
 
-    public override void serialize(string sb)
+    public override void serialize(StringBuilder sb)
     {
         if (sb == null)
         {
             return;
         }
-        sb += "\"";
+        sb.Append("\"");
         for (int i = 0; i < str.Length; i++)
         {
             if (str[i] == '"' || str[i] == '\\')
             {
-                sb = sb + '\\';
+                sb.Append('\\');
             }
-            sb = sb + str[i];
+            sb.Append(str[i]);
         }
-        sb += "\"";
+        sb.Append("\"");
     }
 
     /**

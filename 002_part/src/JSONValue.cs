@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 
 /**
  * Objects of this class represent the base datatypes in the JSON
@@ -38,7 +39,7 @@ public abstract class JSONValue
      * @param sb is the string to which the contents are appended
      */
 
-    public abstract void serialize(string sb);
+    public abstract void serialize(StringBuilder sb);
 
     /**
      * Returns a Human Readable string that represents the contents of

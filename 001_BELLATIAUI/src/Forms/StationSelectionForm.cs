@@ -4,7 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using WebService;
+using BELLATIA.WebService;
 
 using BELLATIA.UI.Controls;
 
