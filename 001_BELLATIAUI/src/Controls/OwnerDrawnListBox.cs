@@ -168,6 +168,14 @@ namespace BELLATIA.UI.Controls
 			base.OnClick (e);
 		}
 		
+		/// <summary>
+		/// Up and Down reach OnKeyDown, as on the device, instead of moving the focus.
+		/// </summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData);
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			switch(e.KeyCode)
@@ -265,8 +273,8 @@ namespace BELLATIA.UI.Controls
 			
 			int visibleItemCount;
 			// A partly visible last row is not counted. With height 100 and rows of 30, this gives
-			// 3.
-			visibleItemCount = this.ClientSize.Height/itemHeight;
+			// 3. Before any row is measured (height -1) nothing counts as visible.
+			visibleItemCount = itemHeight > 0 ? this.ClientSize.Height/itemHeight : 0;
 
 			this.vs.Bounds = new Rectangle(this.ClientSize.Width - SCROLL_WIDTH, 0, SCROLL_WIDTH, this.ClientSize.Height);
 
@@ -284,8 +292,8 @@ namespace BELLATIA.UI.Controls
 			}
 			
 			// Maximum is the last item index, so Value + DrawCount - 1 never passes it. With an
-			// empty list this is -1.
-			vs.Maximum = items.Count - 1;
+			// empty list this is 0, as -1 would also move Minimum and Value to -1.
+			vs.Maximum = Math.Max(items.Count - 1, 0);
 		}
 		
 		public void AddItem(CustomListItem item)
