@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using BELLATIA.UI.Controls;
+using BELLATIA.UI.Forms;
+using BELLATIA.WebService;
+using Xunit;
+
+namespace BELLATIA.UI.Tests
+{
+	public class MyLocationsTests : ProgramTest
+	{
+		private static List<string> SavedNames(MyLocations form)
+		{
+			List<string> names = new List<string>();
+			foreach (CustomListItem item in Field<OwnerDrawnListBox>(form, "locationList").Items)
+			{
+				names.Add(((Station)item.Tag).SavedName);
+			}
+			return names;
+		}
+
+		private static string Current()
+		{
+			return new Station((string)Load(RegService.SharedRegKey, "Station0")).SavedName;
+		}
+
+		[Fact]
+		public void ListsTheSavedPlacesSkippingEmptySlots()
+		{
+			SavePlace(0, "KBOS", "Home");
+			SavePlace(3, "KORD", "Work");
+			SavePlace(19, "KJFK", "Trip");
+			MyLocations form = new MyLocations();
+			Assert.Equal(new[] { "Home", "Work", "Trip" }, SavedNames(form));
+			CustomListItem first = (CustomListItem)Field<OwnerDrawnListBox>(form, "locationList").Items[0];
+			Assert.Equal("Boston, MA", first.Text);
+		}
+
+		[Fact]
+		public void EditRenamesTheSelectedPlace()
+		{
+			SavePlace(0, "KBOS", "Home");
+			SavePlace(1, "KORD", "Work");
+			MyLocations form = new MyLocations();
+			Field<OwnerDrawnListBox>(form, "locationList").SelectedIndex = 1;
+			List<Form> opened = WithForms(delegate { Click(form, "menuItem3"); }, delegate(Form edit)
+			{
+				Field<TextBox>(edit, "stationNameInput").Text = "Office";
+				Click(edit, "menuItem1");
+			});
+			Assert.IsType<EditStationForm>(Assert.Single(opened));
+			Assert.Equal(new[] { "Home", "Office" }, SavedNames(form));
+		}
+
+		[Fact]
+		public void AnEmptyNameIsRefusedAndTheFormStaysOpen()
+		{
+			SavePlace(0, "KBOS", "Home");
+			MyLocations form = new MyLocations();
+			bool stayedOpen = false;
+			List<Form> opened = WithForms(delegate { Click(form, "menuItem3"); }, delegate(Form edit)
+			{
+				if (edit is EditStationForm)
+				{
+					Field<TextBox>(edit, "stationNameInput").Text = "";
+					Click(edit, "menuItem1");
+					stayedOpen = edit.Visible;
+				}
+			});
+			Assert.True(stayedOpen);
+			Assert.Equal(2, opened.Count);
+			Assert.Equal(new[] { "Home" }, SavedNames(form));
+		}
+
+		[Fact]
+		public void SetAsCurrentMakesTheSelectedPlaceStation0()
+		{
+			SavePlace(0, "KBOS", "Home");
+			SavePlace(1, "KORD", "Work");
+			MyLocations form = new MyLocations();
+			Field<OwnerDrawnListBox>(form, "locationList").SelectedIndex = 1;
+			Click(form, "setAsCurrentMenu");
+			Assert.Equal("Work", Current());
+		}
+
+		[Fact]
+		public void DeleteThenCloseWritesTheListInOrderAndRemovesTheRest()
+		{
+			SavePlace(0, "KBOS", "Home");
+			SavePlace(1, "KORD", "Work");
+			SavePlace(2, "KJFK", "Trip");
+			MyLocations form = new MyLocations();
+			form.Show();
+			Field<OwnerDrawnListBox>(form, "locationList").SelectedIndex = 0;
+			WithForms(delegate { Click(form, "menuItem4"); }, delegate(Form question) { question.DialogResult = DialogResult.Yes; });
+			Assert.Equal(new[] { "Work", "Trip" }, SavedNames(form));
+			Assert.Equal("Work", Current());
+
+			form.Close();
+			Assert.Equal("Work", new Station((string)Load(RegService.SharedRegKey, "Favorite0")).SavedName);
+			Assert.Equal("Trip", new Station((string)Load(RegService.SharedRegKey, "Favorite1")).SavedName);
+			Assert.Null(Load(RegService.SharedRegKey, "Favorite2"));
+			Assert.True(Preferences.Instance.LocationChanged);
+		}
+	}
+}
