@@ -1,15 +1,20 @@
 #!/usr/bin/env bash
 # Starts the settings program: ./run.sh [settings|changelocation]
-# Builds it first when there is no build yet. Without a DISPLAY it brings its own X server
-# (Xvfb) and window manager, standing in for the device's shell, and stops them afterwards.
+# Builds it first when there is no build yet. The weather data service's stand-in answers on
+# the port of the program's default address (8080) while the program runs. Without a DISPLAY it
+# brings its own X server (Xvfb) and window manager, standing in for the device's shell. All
+# that it started is stopped afterwards.
 set -u
 here=$(cd "$(dirname "$0")" && pwd)
 out="$here/001_BELLATIAUI/bin/Debug/net48"
-[ -f "$out/BELLATIA.UI.exe" ] || dotnet build "$here/BELLATIA.slnx" -nologo -v q >&2 || exit 1
+service="$here/stubs/WeatherService/bin/Debug/net48/WeatherService.exe"
+[ -f "$out/BELLATIA.UI.exe" ] && [ -f "$service" ] || dotnet build "$here/BELLATIA.slnx" -nologo -v q >&2 || exit 1
 
 started=()
 stop() { [ ${#started[@]} -eq 0 ] || kill "${started[@]}" 2>/dev/null; }
 trap stop EXIT
+
+mono "$service" 8080 >/dev/null & started+=($!)
 
 if [ -z "${DISPLAY:-}" ]; then
   n=90
