@@ -7,8 +7,13 @@ using Xunit;
 
 namespace BELLATIA.UI.Tests
 {
-	public class MyLocationsTests : ProgramTest
+	public class MyLocationsTests : ProgramTest, IClassFixture<WeatherServiceStandIn>
 	{
+		public MyLocationsTests(WeatherServiceStandIn service)
+		{
+			RegService.Save(RegService.BaseRegKey, RegService.serviceUrl, service.Url);
+		}
+
 		private static List<string> SavedNames(MyLocations form)
 		{
 			List<string> names = new List<string>();
@@ -34,6 +39,34 @@ namespace BELLATIA.UI.Tests
 			Assert.Equal(new[] { "Home", "Work", "Trip" }, SavedNames(form));
 			CustomListItem first = (CustomListItem)Field<OwnerDrawnListBox>(form, "locationList").Items[0];
 			Assert.Equal("Boston, MA", first.Text);
+		}
+
+		[Fact]
+		public void AddLocationWalksTheWizardAndPutsTheNewPlaceFirstAndCurrent()
+		{
+			SavePlace(0, "KORD", "Work");
+			MyLocations form = new MyLocations();
+			List<Form> opened = WithForms(delegate { Click(form, "menuItem1"); }, delegate(Form step)
+			{
+				if (step is CitySearch)
+				{
+					Field<TextBox>(step, "searchBox").Text = "Boston";
+				}
+				else if (step is CitySelectionForm)
+				{
+					Field<OwnerDrawnListBox>(step, "cityList").SelectedIndex = 1;
+				}
+				else if (step is EditStationForm)
+				{
+					Field<TextBox>(step, "stationNameInput").Text = "Trip";
+				}
+				Click(step, "menuItem1");
+			});
+			Assert.Equal(new[] { typeof(CitySearch), typeof(CitySelectionForm), typeof(StationSelectionForm), typeof(EditStationForm) },
+				opened.ConvertAll(delegate(Form step) { return step.GetType(); }));
+			Assert.Equal(new[] { "Trip", "Work" }, SavedNames(form));
+			Assert.Equal("Trip", Current());
+			Assert.Equal("Boston, United Kingdom", ((CustomListItem)Field<OwnerDrawnListBox>(form, "locationList").Items[0]).Text);
 		}
 
 		[Fact]
@@ -66,6 +99,7 @@ namespace BELLATIA.UI.Tests
 					Click(edit, "menuItem1");
 					stayedOpen = edit.Visible;
 				}
+				edit.Close();
 			});
 			Assert.True(stayedOpen);
 			Assert.Equal(2, opened.Count);

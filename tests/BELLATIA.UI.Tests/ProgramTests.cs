@@ -33,7 +33,7 @@ namespace BELLATIA.UI.Tests
 			{
 				list.SelectedIndex = i;
 				bool modal = false;
-				List<Form> opened = WithForms(delegate { Click(menu, "selectMenu"); }, delegate(Form form) { modal |= form.Modal; });
+				List<Form> opened = WithForms(delegate { Click(menu, "selectMenu"); }, delegate(Form form) { modal |= form.Modal; form.Close(); });
 				Assert.IsType(screens[i], opened[0]);
 				Assert.True(modal);
 			}
@@ -50,6 +50,7 @@ namespace BELLATIA.UI.Tests
 					{
 						Field<OwnerDrawnListBox>(form, "settingsList").SelectedIndex = 1;
 						Click(form, "selectMenu");
+						form.Close();
 					}
 					else if (form is GeneralPrefsForm)
 					{
@@ -70,7 +71,7 @@ namespace BELLATIA.UI.Tests
 			Preferences.Instance.SettingsChanged = true;
 			string stderr = CaptureStderr(delegate
 			{
-				List<Form> opened = WithForms(delegate { Main("changelocation"); }, delegate { });
+				List<Form> opened = WithForms(delegate { Main("changelocation"); }, null);
 				Assert.IsType<MyLocations>(Assert.Single(opened));
 			});
 			Assert.Contains("PostMessage to BELLATIA_C++_RECEIVER_WINDOW: 6025", stderr);
@@ -82,7 +83,7 @@ namespace BELLATIA.UI.Tests
 		{
 			string stderr = CaptureStderr(delegate
 			{
-				Assert.Empty(WithForms(delegate { Main("nonsense"); }, delegate { }));
+				Assert.Empty(WithForms(delegate { Main("nonsense"); }, null));
 			});
 			Assert.DoesNotContain("PostMessage", stderr);
 		}

@@ -62,8 +62,8 @@ namespace BELLATIA.UI.Tests
 		}
 
 		/// <summary>
-		/// Runs action; each form that opens while it runs is handed to onForm once shown, and
-		/// closed afterwards if still open. Returns those forms in the order they opened.
+		/// Runs action; each form that opens while it runs is handed to onForm once shown, or
+		/// closed when onForm is null. Returns those forms in the order they opened.
 		/// </summary>
 		protected static List<Form> WithForms(Action action, Action<Form> onForm)
 		{
@@ -86,10 +86,13 @@ namespace BELLATIA.UI.Tests
 						// Posted rather than run here, so that a dialog it opens gets its own ticks.
 						form.BeginInvoke((MethodInvoker)delegate
 						{
-							onForm(shown);
-							if (shown.Visible)
+							if (onForm == null)
 							{
 								shown.Close();
+							}
+							else
+							{
+								onForm(shown);
 							}
 						});
 					}
