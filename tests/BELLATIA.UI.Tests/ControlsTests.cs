@@ -10,7 +10,7 @@ namespace BELLATIA.UI.Tests
 	{
 		private class TestListBox : OwnerDrawnListBox
 		{
-			public int Top { get { return VScrollBar.Value; } }
+			public int FirstVisible { get { return VScrollBar.Value; } }
 
 			public void Key(Keys key)
 			{
@@ -22,7 +22,7 @@ namespace BELLATIA.UI.Tests
 				OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 5, y, 0));
 			}
 
-			public void Paint()
+			public void PaintAll()
 			{
 				using (Bitmap bitmap = new Bitmap(Width, Height))
 				using (Graphics g = Graphics.FromImage(bitmap))
@@ -54,18 +54,18 @@ namespace BELLATIA.UI.Tests
 			Assert.Equal(0, list.SelectedIndex);
 			list.Key(Keys.PageDown);
 			Assert.Equal(visible, list.SelectedIndex);
-			Assert.Equal(1, list.Top);
+			Assert.Equal(1, list.FirstVisible);
 			list.Key(Keys.End);
 			Assert.Equal(29, list.SelectedIndex);
-			Assert.Equal(30 - visible, list.Top);
+			Assert.Equal(30 - visible, list.FirstVisible);
 			list.Key(Keys.Down);
 			Assert.Equal(29, list.SelectedIndex);
 			list.Key(Keys.PageUp);
 			Assert.Equal(29 - visible, list.SelectedIndex);
 			list.Key(Keys.Home);
 			Assert.Equal(0, list.SelectedIndex);
-			Assert.Equal(0, list.Top);
-			list.Paint();
+			Assert.Equal(0, list.FirstVisible);
+			list.PaintAll();
 
 			list.Key(Keys.Enter);
 			Assert.Equal(1, selected);
@@ -81,11 +81,11 @@ namespace BELLATIA.UI.Tests
 		{
 			TestListBox list = new TestListBox();
 			list.Size = new Size(120, 100);
-			list.Paint();
+			list.PaintAll();
 			list.AddItem(new CustomListItem("Row", null));
 			list.SelectedIndex = 0;
-			list.Paint();
-			Assert.Equal(0, list.Top);
+			list.PaintAll();
+			Assert.Equal(0, list.FirstVisible);
 		}
 
 		[Fact]

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
 using BELLATIA.UI.Controls;
 using BELLATIA.UI.Forms;
@@ -39,6 +43,27 @@ namespace BELLATIA.UI.Tests
 			Assert.Equal(new[] { "Home", "Work", "Trip" }, SavedNames(form));
 			CustomListItem first = (CustomListItem)Field<OwnerDrawnListBox>(form, "locationList").Items[0];
 			Assert.Equal("Boston, MA", first.Text);
+
+			string plain = Painted(first);
+			RegService.Save(RegService.SharedRegKey, "Station0", SavePlace(5, "KORD", "Work"));
+			Assert.Equal(plain, Painted(first));
+			RegService.Save(RegService.SharedRegKey, "Station0", SavePlace(5, "KBOS", "Home"));
+			Assert.NotEqual(plain, Painted(first));
+		}
+
+		/// <summary>
+		/// The row's pixels, to tell whether the current station's prefix was drawn.
+		/// </summary>
+		private static string Painted(CustomListItem item)
+		{
+			using (Bitmap bitmap = new Bitmap(200, 60))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			using (MemoryStream png = new MemoryStream())
+			{
+				item.OnPaint(g, new Rectangle(0, 0, 200, 60));
+				bitmap.Save(png, ImageFormat.Png);
+				return Convert.ToBase64String(png.ToArray());
+			}
 		}
 
 		[Fact]
