@@ -67,11 +67,7 @@ namespace BELLATIA.UI.Tests
 		/// </summary>
 		protected static List<Form> WithForms(Action action, Action<Form> onForm)
 		{
-			List<Form> seen = new List<Form>();
-			foreach (Form form in Application.OpenForms)
-			{
-				seen.Add(form);
-			}
+			List<Form> seen = ToList(Application.OpenForms);
 			int before = seen.Count;
 			Timer timer = new Timer();
 			timer.Interval = 100;

@@ -3,7 +3,7 @@ using System;
 namespace BELLATIA.WebService
 {
 	/// <summary>
-	/// A city the service found; state and zip are "" outside the U.S.
+	/// A city the service found; state is "" outside the U.S.
 	/// </summary>
 	public class City
 	{
@@ -11,7 +11,6 @@ namespace BELLATIA.WebService
 		private string name;
 		private string state;
 		private string country;
-		private string zip;
 
 		public City(JSONObject obj)
 		{
@@ -19,7 +18,6 @@ namespace BELLATIA.WebService
 			name = obj.getActualString("name");
 			state = obj.getActualString("state");
 			country = obj.getActualString("country");
-			zip = obj.getActualString("zip");
 		}
 
 		public string Id
