@@ -20,7 +20,7 @@ namespace BELLATIA.UI.Tests
 
 		protected ProgramTest()
 		{
-			Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"Software\WeatherBug", false);
+			Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(RegService.BaseRegKey, false);
 			Environment.SetEnvironmentVariable("BELLATIA_PLATFORM", null);
 			Preferences.Instance.LocationChanged = false;
 			Preferences.Instance.SettingsChanged = false;
