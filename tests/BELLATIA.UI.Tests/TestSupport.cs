@@ -29,11 +29,12 @@ namespace BELLATIA.UI.Tests
 		protected static T Field<T>(object target, string name)
 		{
 			Type type = target.GetType();
-			while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null)
+			FieldInfo field;
+			while ((field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)) == null)
 			{
 				type = type.BaseType;
 			}
-			return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+			return (T)field.GetValue(target);
 		}
 
 		protected static void Click(object form, string menuItem)
