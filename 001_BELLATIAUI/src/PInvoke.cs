@@ -19,6 +19,9 @@ namespace BELLATIA.UI
 
 		[DllImport("coredll.dll")]
 		public static extern IntPtr GetDC (IntPtr hwnd);
+
+		[DllImport("coredll.dll")]
+		public static extern int ReleaseDC (IntPtr hwnd, IntPtr hdc);
 	}
 
 	/// <summary>

@@ -231,6 +231,7 @@ namespace BELLATIA.UI
 			int val = 0;
 			if(establish)
 				val = 1;
+			EstablishConnection = val;
 			RegService.Save("Software\\WeatherBug\\TodayPlugin", "establish_connection", val);
 		}
 

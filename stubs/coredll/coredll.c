@@ -35,6 +35,12 @@ void *GetDC(void *hwnd)
     return screen;
 }
 
+/* The screen stays for the next GetDC: releasing it frees nothing. */
+int ReleaseDC(void *hwnd, void *hdc)
+{
+    return 1;
+}
+
 typedef struct { int32_t x, y; uint16_t red, green, blue, alpha; } TRIVERTEX;
 typedef struct { uint32_t upperLeft, lowerRight; } GRADIENT_RECT;
 

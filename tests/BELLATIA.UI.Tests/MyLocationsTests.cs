@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -92,6 +93,11 @@ namespace BELLATIA.UI.Tests
 			Assert.Equal(new[] { "Trip", "Work" }, SavedNames(form));
 			Assert.Equal("Trip", Current());
 			Assert.Equal("Boston, United Kingdom", ((CustomListItem)Field<OwnerDrawnListBox>(form, "locationList").Items[0]).Text);
+
+			StationSelectionForm noStations = new StationSelectionForm(new ArrayList());
+			Click(noStations, "menuItem1");
+			Assert.Null(noStations.Station);
+			Assert.NotEqual(DialogResult.OK, noStations.DialogResult);
 		}
 
 		[Fact]

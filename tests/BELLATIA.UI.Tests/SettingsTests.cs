@@ -55,6 +55,7 @@ namespace BELLATIA.UI.Tests
 			Assert.Equal("PM", Field<CustomComboBox>(reopened, "startTimeAMPMCombo").Text);
 			Assert.Equal("12", Field<CustomComboBox>(reopened, "stopTimeCombo").Text);
 			Assert.Equal("AM", Field<CustomComboBox>(reopened, "stopTimeAMPMCombo").Text);
+			Assert.False(Field<CheckBox>(reopened, "establishConnectionCheckBox").Checked);
 			Field<CheckBox>(reopened, "updateScheduleCheckbox").Checked = false;
 			Field<CustomComboBox>(reopened, "startTimeCombo").Text = "9";
 			Click(reopened, "menuItem1");

@@ -30,11 +30,14 @@ namespace BELLATIA.UI.Controls
 		/// </summary>
 		public CustomListItem()
 		{
-			Graphics g = Graphics.FromHdc(Win32.GetDC(IntPtr.Zero));
+			IntPtr hdc = Win32.GetDC(IntPtr.Zero);
+			Graphics g = Graphics.FromHdc(hdc);
 			if(g != null)
 			{
 				Height = GetHeight(g);
+				g.Dispose();
 			}
+			Win32.ReleaseDC(IntPtr.Zero, hdc);
 		}
 
 		public CustomListItem(String text, Object tag) 
@@ -42,11 +45,14 @@ namespace BELLATIA.UI.Controls
 			this.Text = text;
 			this.Tag = tag;
 			
-			Graphics g = Graphics.FromHdc(Win32.GetDC(IntPtr.Zero));
+			IntPtr hdc = Win32.GetDC(IntPtr.Zero);
+			Graphics g = Graphics.FromHdc(hdc);
 			if(g != null)
 			{
 				this.Height = GetHeight(g);
+				g.Dispose();
 			}
+			Win32.ReleaseDC(IntPtr.Zero, hdc);
 		}
 
 		public bool Selected

@@ -62,7 +62,7 @@ namespace BELLATIA.UI.Controls
 
       // TPM_LEFTALIGN is zero, so no flags are set. Commands chosen from the popup go to the
       // active window, which is passed as owner.
-      PopupMenu.TrackPopupMenu(popupContextMenu, TPM_LEFTALIGN, 0, 0, parentHwnd, System.IntPtr.Zero);
+      PopupMenu.TrackPopupMenu(popupContextMenu, TPM_LEFTALIGN, x, y, parentHwnd, System.IntPtr.Zero);
     }
   }
 }

@@ -87,9 +87,9 @@ namespace BELLATIA.UI.Forms
     
     private void onNextMenuClicked(object sender, System.EventArgs e)
     {
-      object selItem = stationList.Items[stationList.SelectedIndex];
-      // Only a CustomListItem carries a Station in its Tag. Any other item closes the form without
-      // a result.
+      object selItem = stationList.GetSelectedItem();
+      // Only a CustomListItem carries a Station in its Tag. No selection, or any other item, closes
+      // the form without a result.
       if(selItem != null
         && selItem is CustomListItem)
       {
