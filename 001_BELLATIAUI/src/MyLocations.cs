@@ -242,7 +242,14 @@ namespace BELLATIA.UI
 					   {
 						   OpenNETCF.Win32.RegistryKey regKey = OpenNETCF.Win32.Registry.LocalMachine.CreateSubKey(RegService.SharedRegKey);
 						   if (regKey != null)
-							   regKey.DeleteValue("Favorite" + i);
+							   try
+								   {
+								   regKey.DeleteValue("Favorite" + i);
+								   }
+							   finally
+								   {
+								   regKey.Close();
+								   }
 					   }
                }
             catch(Exception)

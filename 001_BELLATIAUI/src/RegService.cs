@@ -85,8 +85,9 @@ namespace BELLATIA.UI
 				RegistryKey rkey = Registry.LocalMachine.CreateSubKey(key);
 				if(rkey != null)
 				{
-					return rkey.GetValue(prop, defaultValue);
-					
+					Object value = rkey.GetValue(prop, defaultValue);
+					rkey.Close();
+					return value;
 				}
 				return defaultValue;
 		}

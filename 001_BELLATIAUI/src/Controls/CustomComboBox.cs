@@ -73,6 +73,7 @@ namespace BELLATIA.UI.Controls
                   return;
                }
             }
+            base.OnKeyDown(e);
         }
         public bool DroppedDown
         {

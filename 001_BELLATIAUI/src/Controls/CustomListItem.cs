@@ -21,8 +21,8 @@ namespace BELLATIA.UI.Controls
 		private bool selected = false;
 		private String text = "";
 		private Object tag = null;
-		private Font font = new Font(FontFamily.GenericSansSerif.Name, FONT_SIZE, FontStyle.Regular);
-		private Font boldFont = new Font(FontFamily.GenericSansSerif.Name, FONT_SIZE, FontStyle.Bold);
+		private static Font font = new Font(FontFamily.GenericSansSerif.Name, FONT_SIZE, FontStyle.Regular);
+		private static Font boldFont = new Font(FontFamily.GenericSansSerif.Name, FONT_SIZE, FontStyle.Bold);
 
 		/// <summary>
 		/// Height is measured against a screen device context when the item is created, before it
@@ -105,9 +105,11 @@ namespace BELLATIA.UI.Controls
 				textColor = Color.Black;				
 			}	
 			
-			g.DrawString(Text, f, new SolidBrush(textColor), 
+			SolidBrush textBrush = new SolidBrush(textColor);
+			g.DrawString(Text, f, textBrush, 
 				(float) (rect.Left + LMARGIN), 
 				(float) rect.Top);
+			textBrush.Dispose();
 
 		}
 

@@ -255,6 +255,7 @@ namespace BELLATIA.UI.Controls
 		protected override void OnResize(EventArgs e)
 		{
 			this.ResetScrollbar();
+			base.OnResize(e);
 		}
 		
 		public void ResetScrollbar()
@@ -343,7 +344,9 @@ namespace BELLATIA.UI.Controls
 			Graphics tmp = Graphics.FromImage(bmp);
 
 			//draw white background
-			tmp.FillRectangle(new SolidBrush(Color.White), ClientRectangle);
+			SolidBrush background = new SolidBrush(Color.White);
+			tmp.FillRectangle(background, ClientRectangle);
+			background.Dispose();
 			
 			int y = originalRectangle.Top;
 			// Only the visible slice is drawn. Selected is reset on each visible item every paint.
@@ -379,7 +382,9 @@ namespace BELLATIA.UI.Controls
 		/// </summary>
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{
-			e.Graphics.DrawRectangle(new Pen(Color.Black), 0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
+			Pen border = new Pen(Color.Black);
+			e.Graphics.DrawRectangle(border, 0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
+			border.Dispose();
 		}
 	
 	}

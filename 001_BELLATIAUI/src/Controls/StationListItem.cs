@@ -12,8 +12,8 @@ namespace BELLATIA.UI.Controls
 	public class StationListItem : CustomListItem
 	{
 		private bool showSavedName = false;
-		private Font font = new Font(FontFamily.GenericSansSerif.Name, CustomListItem.FONT_SIZE, FontStyle.Regular);
-		private Font boldFont = new Font(FontFamily.GenericSansSerif.Name, CustomListItem.FONT_SIZE, FontStyle.Bold);
+		private static Font font = new Font(FontFamily.GenericSansSerif.Name, CustomListItem.FONT_SIZE, FontStyle.Regular);
+		private static Font boldFont = new Font(FontFamily.GenericSansSerif.Name, CustomListItem.FONT_SIZE, FontStyle.Bold);
 
 		public StationListItem(bool showSavedName) : base()
 		{
@@ -65,6 +65,7 @@ namespace BELLATIA.UI.Controls
 				{
 					textColor = Color.Black;
 				}
+				SolidBrush textBrush = new SolidBrush(textColor);
 
 				if(showSavedName)
 				{
@@ -77,7 +78,7 @@ namespace BELLATIA.UI.Controls
 					}
 
 					g.DrawString(savedName, 
-						boldFont, new SolidBrush(textColor), 
+						boldFont, textBrush, 
 						(float) (rect.Left + LMARGIN),  
 						(float) rect.Top);
 					// rect is a copy, so moving it down one line affects only the text drawn after
@@ -86,16 +87,17 @@ namespace BELLATIA.UI.Controls
 				}else
 				{
 					g.DrawString(s.Name, 
-						boldFont, new SolidBrush(textColor), 
+						boldFont, textBrush, 
 						(float) (rect.Left + LMARGIN), 
 						(float) rect.Top);
 					rect.Offset(0, lineHeight);
 				}
 				g.DrawString(s.GetLocation(),
-					font, new SolidBrush(textColor), 
+					font, textBrush, 
 					(float) (rect.Left + LMARGIN), 
 					(float) (rect.Top));
 				rect.Offset(0, lineHeight);
+				textBrush.Dispose();
 			}
 		}
 	}

@@ -25,6 +25,7 @@ namespace BELLATIA.UI.Drawing
 			Rectangle bottomRect = new Rectangle(rc.Left, rc.Top + rc.Height / 2, rc.Width, rc.Height/2);
 			Brush b = new SolidBrush(endColor);
 			gr.FillRectangle(b, bottomRect);
+			b.Dispose();
 		}
 
 		public static bool Fill(Graphics gr, Rectangle rc, Color startColor, Color endColor, FillDirection fillDir)

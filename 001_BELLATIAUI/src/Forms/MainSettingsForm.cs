@@ -103,21 +103,25 @@ namespace BELLATIA.UI.Forms
                {
                MyLocations form = new MyLocations();
                form.ShowDialog();
+               form.Dispose();
                }
             else if (customListItem.Text.Equals(generalSettingsText))
                {
                GeneralPrefsForm settingsForm = new GeneralPrefsForm();
                settingsForm.ShowDialog();
+               settingsForm.Dispose();
                }
             else if (customListItem.Text.Equals(dataUpdatesText))
                {
                DataUpdatesForm activityForm = new DataUpdatesForm();
                activityForm.ShowDialog();
+               activityForm.Dispose();
                }
             else if (customListItem.Text.Equals(alertSettingsText))
                {
                AlertSettingsForm generalForm = new AlertSettingsForm();
                generalForm.ShowDialog();
+               generalForm.Dispose();
                }
             }
         }
