@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 /**
  * Objects of this class represent number values. Number values can be
  * int, float, double or long.
@@ -155,11 +156,11 @@ public class JSONNumber : JSONValue
               sb.Append((long) value);
               break;
           case TYPE_FLOAT:
-              sb.Append((float) value);
+              sb.Append(((float) value).ToString(CultureInfo.InvariantCulture));
               break;
           case TYPE_DOUBLE:
           default:
-            sb.Append(value);
+            sb.Append(value.ToString(CultureInfo.InvariantCulture));
               break;
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Recursive-descent reader over one input string. After each successful step the shared cursor,
@@ -66,6 +67,11 @@ public class JSONTokenizer
         }
         JSONTokenizer jt = new JSONTokenizer(str);
         JSONObject jobject  = jt.parseJSONObject(0);
+        // Text left after the closing brace is a syntax error too.
+        if (jt.index < str.Length)
+        {
+            return null;
+        }
         return jobject;
     }
 
@@ -84,6 +90,10 @@ public class JSONTokenizer
         }
         JSONTokenizer jt = new JSONTokenizer(str);
         JSONArray jarray  = jt.parseJSONArray(0);
+        if (jt.index < str.Length)
+        {
+            return null;
+        }
         return jarray;
     }
 
@@ -208,8 +218,9 @@ public class JSONTokenizer
 
     /// <summary>
     /// Tries the narrowest type first. It uses long only when the text overflowed int, and double
-    /// for any other conversion failure. "3000000000" overflows Int32 and becomes a long, while
-    /// "1.5" fails with a format error and becomes a double.
+    /// for any other conversion failure. "3000000000" overflows Int32 and becomes a long, a text
+    /// that overflows Int64 too becomes a double, and "1.5" fails with a format error and becomes
+    /// a double. The text is read with the invariant culture, whose decimal separator is '.'.
     /// </summary>
     private JSONNumber parseNumber(int startIndex)
     {
@@ -230,13 +241,20 @@ public class JSONTokenizer
                 {
                     if( ex.GetType() == typeof( System.OverflowException))
                     {
-                    long l = Convert.ToInt64(numString);
+                    try
+                    {
+                    long l = Convert.ToInt64(numString, CultureInfo.InvariantCulture);
                     retVal = new JSONNumber(l);
+                    }
+                    catch (OverflowException)
+                    {
+                    retVal = new JSONNumber(Convert.ToDouble(numString, CultureInfo.InvariantCulture));
+                    }
                       
                     }
                     else
                     {
-                    double d = Convert.ToDouble(numString);
+                    double d = Convert.ToDouble(numString, CultureInfo.InvariantCulture);
                     retVal = new JSONNumber(d);
                       
                     }

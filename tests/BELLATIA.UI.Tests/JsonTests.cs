@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace BELLATIA.UI.Tests
@@ -73,6 +75,27 @@ namespace BELLATIA.UI.Tests
 			obj.serialize(sb);
 			Assert.Equal("x={\"s\":\"say \\\"hi\\\" \\\\ bye\",\"i\":7,\"l\":3000000000,\"f\":0.5,\"d\":2.25,\"a\":[true,false,null,{}]}", sb.ToString());
 			Assert.NotNull(JSONTokenizer.parseObject(sb.ToString(2, sb.Length - 2)));
+		}
+
+		[Fact]
+		public void NumbersAreReadAndWrittenWithAPointWhereTheCultureUsesAComma()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				JSONArray array = JSONTokenizer.parseArray("[1.5e2,-0.25]");
+				Assert.Equal(150.0, array.getNumber(0).getDouble());
+				Assert.Equal(-0.25, array.getNumber(1).getDouble());
+				StringBuilder sb = new StringBuilder();
+				array.append(new JSONNumber(0.5f));
+				array.serialize(sb);
+				Assert.Equal("[150,-0.25,0.5]", sb.ToString());
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 	}
 }
