@@ -299,8 +299,27 @@ public class JSONTokenizer
         }
         else
         {
-            return new JSONString(messageString);
+            return new JSONString(unescape(messageString));
         }
+    }
+
+    /// <summary>
+    /// Undoes what JSONString.serialize escapes: a backslash before a quote or a backslash is
+    /// dropped, so a\"b reads as a"b and a stored name comes back as it was saved. Other escapes
+    /// stay as written.
+    /// </summary>
+    private static string unescape(string raw)
+    {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder(raw.Length);
+        for (int i = 0; i < raw.Length; i++)
+        {
+            if (raw[i] == '\\' && i + 1 < raw.Length && (raw[i + 1] == '"' || raw[i + 1] == '\\'))
+            {
+                i++;
+            }
+            sb.Append(raw[i]);
+        }
+        return sb.ToString();
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace BELLATIA.UI.Tests
 		{
 			JSONObject obj = JSONTokenizer.parseObject(
 				" { \"s\" : \"a\\\"b\", \"i\":-12, \"l\":3000000000, \"d\":1.5e2, \"t\":true, \"f\":false, \"z\":null, \"a\":[1, \"two\", {}], \"o\":{\"k\":[]} } ");
-			Assert.Equal("a\\\"b", obj.getActualString("s"));
+			Assert.Equal("a\"b", obj.getActualString("s"));
 			Assert.Equal(-12, obj.getNumber("i").getInt());
 			Assert.Equal(JSONNumber.TYPE_INT, obj.getNumber("i").getDataType());
 			Assert.Equal(3000000000L, obj.getNumber("l").getLong());
@@ -74,7 +74,7 @@ namespace BELLATIA.UI.Tests
 			StringBuilder sb = new StringBuilder("x=");
 			obj.serialize(sb);
 			Assert.Equal("x={\"s\":\"say \\\"hi\\\" \\\\ bye\",\"i\":7,\"l\":3000000000,\"f\":0.5,\"d\":2.25,\"a\":[true,false,null,{}]}", sb.ToString());
-			Assert.NotNull(JSONTokenizer.parseObject(sb.ToString(2, sb.Length - 2)));
+			Assert.Equal("say \"hi\" \\ bye", JSONTokenizer.parseObject(sb.ToString(2, sb.Length - 2)).getActualString("s"));
 		}
 
 		[Fact]
