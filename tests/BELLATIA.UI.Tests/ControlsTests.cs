@@ -82,6 +82,10 @@ namespace BELLATIA.UI.Tests
 			TestListBox list = new TestListBox();
 			list.Size = new Size(120, 100);
 			list.PaintAll();
+			list.Key(Keys.End);
+			list.Key(Keys.Home);
+			list.Key(Keys.PageDown);
+			list.PaintAll();
 			list.AddItem(new CustomListItem("Row", null));
 			list.SelectedIndex = 0;
 			list.PaintAll();

@@ -148,6 +148,11 @@ namespace BELLATIA.UI.Controls
 		
 		public void EnsureVisible(int index)
 		{
+			// An index outside the list, as Home or End give on an empty list, has no row to show.
+			if(index < 0 || index >= items.Count)
+			{
+				return;
+			}
 			if(index < vs.Value)
 			{
 				vs.Value = index;
